@@ -166,6 +166,10 @@ public class MainMenu : MonoBehaviour
 				currentMenu = Menu.Continue;
 			}
 
+			if (GUILayout.Button ("Import")) {
+				currentMenu = Menu.Import;
+			}
+
 			if (GUILayout.Button ("Export To Obj")) {
 				// Setting xd to 1 asks the saveMesh component on the camera to export.
 				GameObject.Find ("Main Camera").GetComponent<saveMesh> ().xd = 1;
@@ -365,7 +369,7 @@ public class MainMenu : MonoBehaviour
 						// the import has a target.
 						Game.current = new Game ();
 						Game.current.knight.name = file.Name;
-						SaveLoad.Save ("");
+						SaveLoad.Save (Game.current.knight.name + ".gd");
 						import = file.FullName;
 
 						GameObject[] cubes = GameObject.FindGameObjectsWithTag ("Cubes");
@@ -385,6 +389,7 @@ public class MainMenu : MonoBehaviour
 						}
 
 						SaveLoad.ImportLoad ();
+						GetComponent<Organix> ().StartCoroutine ("WaitASec", 1F);
 						currentMenu = Menu.Toggle;
 
 					}
