@@ -57,7 +57,7 @@ namespace UnityEngine
 		public static List<(string kind, string text, Rect rect)> drawn = new List<(string, string, Rect)> ();
 		// The text field that has the keyboard, by its order in the pass.
 		static int focus = -1;
-		internal static int fields;
+		static int fields;
 
 		internal static void Frame (List<MonoBehaviour> behaviours)
 		{
