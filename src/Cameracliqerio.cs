@@ -54,7 +54,7 @@ public class Cameracliqerio : MonoBehaviour
                 {
                     SaveLoad.speed -= 1;
                 }
-                if (SaveLoad.speed <= 1 && SaveLoad.speed > 0)
+                else if (SaveLoad.speed <= 1 && SaveLoad.speed > 0)
                 {
                     SaveLoad.speed -= 0.1f;
                 }

@@ -101,7 +101,7 @@ void Start() {
 	
 	// A double click sets clicklaus further down, so the stacked cube appears on the following
 	// frame.
-	if (Input.GetKeyDown("space") || clicklaus) {
+	if ((Input.GetKeyDown("space") || clicklaus) && SaveLoad.highlighted) {
        clicklaus = false;
          // Read the edge length before the selection is replaced. Only the x scale is used, so
          // cubes are assumed to be uniform.
@@ -250,31 +250,31 @@ else {
 
     }
     // Keys 1–9 apply the matching palette string from SaveLoad.
-    if (Input.GetKeyDown("1")) {
+    if (Input.GetKeyDown("1") && SaveLoad.highlighted) {
 	   SaveLoad.highlighted.transform.GetComponent<Renderer>().material.color = SaveLoad.StrtoColor(SaveLoad.thecolor1);
        }
-       if (Input.GetKeyDown("2")) {
+       if (Input.GetKeyDown("2") && SaveLoad.highlighted) {
 	   SaveLoad.highlighted.transform.GetComponent<Renderer>().material.color = SaveLoad.StrtoColor(SaveLoad.thecolor2);
        }
-       if (Input.GetKeyDown("3")) {
+       if (Input.GetKeyDown("3") && SaveLoad.highlighted) {
 	   SaveLoad.highlighted.transform.GetComponent<Renderer>().material.color = SaveLoad.StrtoColor(SaveLoad.thecolor3);
        }
-       if (Input.GetKeyDown("4")) {
+       if (Input.GetKeyDown("4") && SaveLoad.highlighted) {
 	   SaveLoad.highlighted.transform.GetComponent<Renderer>().material.color = SaveLoad.StrtoColor(SaveLoad.thecolor4);
        }
-       if (Input.GetKeyDown("5")) {
+       if (Input.GetKeyDown("5") && SaveLoad.highlighted) {
 	   SaveLoad.highlighted.transform.GetComponent<Renderer>().material.color = SaveLoad.StrtoColor(SaveLoad.thecolor5);
        }
-       if (Input.GetKeyDown("6")) {
+       if (Input.GetKeyDown("6") && SaveLoad.highlighted) {
 	   SaveLoad.highlighted.transform.GetComponent<Renderer>().material.color = SaveLoad.StrtoColor(SaveLoad.thecolor6);
        }
-       if (Input.GetKeyDown("7")) {
+       if (Input.GetKeyDown("7") && SaveLoad.highlighted) {
 	   SaveLoad.highlighted.transform.GetComponent<Renderer>().material.color = SaveLoad.StrtoColor(SaveLoad.thecolor7);
        }
-       if (Input.GetKeyDown("8")) {
+       if (Input.GetKeyDown("8") && SaveLoad.highlighted) {
 	   SaveLoad.highlighted.transform.GetComponent<Renderer>().material.color = SaveLoad.StrtoColor(SaveLoad.thecolor8);
        }
-       if (Input.GetKeyDown("9")) {
+       if (Input.GetKeyDown("9") && SaveLoad.highlighted) {
 	   SaveLoad.highlighted.transform.GetComponent<Renderer>().material.color = SaveLoad.StrtoColor(SaveLoad.thecolor9);
        }
     }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 using System.Globalization;
@@ -100,7 +101,8 @@ public static class SaveLoad {
         foreach (FileInfo f in info)
         {
             BinaryFormatter bf = new BinaryFormatter();
-            FileStream file = File.Open(f.FullName, FileMode.Open);
+            bf.Binder = new SaveBinder();
+            using FileStream file = File.Open(f.FullName, FileMode.Open);
             G = (List<Game>)bf.Deserialize(file);
             savedGames.AddRange(G);
             file.Close();
@@ -430,5 +432,21 @@ public static class SaveLoad {
       byte tr2 = byte.Parse(color.Substring(2,2), NumberStyles.HexNumber);
       byte tr3 = byte.Parse(color.Substring(4,2), NumberStyles.HexNumber);
       return new Color32(tr, tr2, tr3, 255);
+   }
+}
+
+// Anyone can put a file in the save folder, so only the types that a save holds are read back.
+class SaveBinder : SerializationBinder {
+
+   static readonly Type[] saved = { typeof(List<Game>), typeof(Game), typeof(Character), typeof(List<string>), typeof(List<int>) };
+
+   public override Type BindToType(string assemblyName, string typeName)
+   {
+      Type type = Type.GetType(typeName + ", " + assemblyName);
+      if (!saved.Contains(type))
+      {
+         throw new SerializationException(typeName + " is not part of a save");
+      }
+      return type;
    }
 }

@@ -173,11 +173,16 @@ public class JobTests
 	{
 		Play.Name ("delete");
 		GameObject front = Play.Front;
+		Vector3 behind = front.transform.position + Vector3.back * Size (front);
 		Play.SelectFront ();
 		Play.Do ("click 1 512 384");
 		Assert.False (front);
 		Assert.Equal (26, Play.Cubes.Length);
-		Assert.Equal (front.transform.position + Vector3.back * Size (front), SaveLoad.highlighted.transform.position);
+		Assert.Equal (behind, SaveLoad.highlighted.transform.position);
+		// The back cube has nothing behind it: once it is gone, space and the number keys do nothing.
+		Play.Do ("click 1 512 384", "click 1 512 384", "key space", "key 1");
+		Assert.False (SaveLoad.highlighted);
+		Assert.Equal (24, Play.Cubes.Length);
 		foreach (GameObject cube in Play.Cubes.Skip (1)) {
 			UnityEngine.Object.Destroy (cube);
 		}

@@ -34,6 +34,13 @@ namespace UnityEngine
 		public override int GetHashCode () => id;
 	}
 
+	public class MissingReferenceException : Exception
+	{
+		public MissingReferenceException (string message) : base (message)
+		{
+		}
+	}
+
 	public enum PrimitiveType
 	{
 		Cube
@@ -44,12 +51,15 @@ namespace UnityEngine
 		internal List<Component> components = new List<Component> ();
 		internal bool active = true;
 		public string tag = "Untagged";
-		public readonly Transform transform;
+		readonly Transform ownTransform;
+
+		// As in Unity, a destroyed object's transform can no longer be used.
+		public Transform transform => removed ? throw new MissingReferenceException ("The GameObject " + name + " has been destroyed") : ownTransform;
 
 		public GameObject ()
 		{
 			name = "New Game Object";
-			transform = AddComponent<Transform> ();
+			ownTransform = AddComponent<Transform> ();
 			Engine.objects.Add (this);
 		}
 
