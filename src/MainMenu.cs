@@ -20,13 +20,13 @@ public class MainMenu : MonoBehaviour
 	public Menu currentMenu = Menu.MainMenu;
 
 
-	private string timeclaus;
+	private string lastSaveTime;
 	public string import = string.Empty;
 	public Vector2 scrollPosition;
 
-	private bool star = true;
+	private bool timedSaves = true;
 
-	string @set = string.Empty;
+	string sculptureName = string.Empty;
 
 	// Use this for initialization
 	void Start ()
@@ -49,17 +49,17 @@ public class MainMenu : MonoBehaviour
 
 	void Straight ()
 	{
-		// Both timed saves are skipped whenever star is false.
-		if (star == true) {
-			timeclaus = DateTime.Now.ToString ("hh:mm:ss");
-			SaveLoad.Save (Game.current.knight.name.ToString () + ".gd");
+		// Both timed saves are skipped whenever timedSaves is false.
+		if (timedSaves == true) {
+			lastSaveTime = DateTime.Now.ToString ("hh:mm:ss");
+			SaveLoad.Save (Game.current.knight.name + ".gd");
 		}
 	}
 
 	void Autosave ()
 	{
-		if (star == true) {
-			SaveLoad.Save (Game.current.knight.name.ToString () + " - Autosave.bak");
+		if (timedSaves == true) {
+			SaveLoad.Save (Game.current.knight.name + " - Autosave.bak");
 		}
 	}
 
@@ -91,7 +91,7 @@ public class MainMenu : MonoBehaviour
 		// OnGUI can run several times per frame; GetKeyUp only reports true in the frame the key
 		// is released.
 		if (Input.GetKeyUp (KeyCode.F10)) {
-			SaveLoad.Save (Game.current.knight.name.ToString () + ".gd");
+			SaveLoad.Save (Game.current.knight.name + ".gd");
 			currentMenu = Menu.Auto;
 		}
 
@@ -231,17 +231,17 @@ public class MainMenu : MonoBehaviour
 			GUILayout.Box ("Name Your Sculpture");
 			GUILayout.Space (10);
 			// Names are limited to 20 characters and become part of the save file name.
-			@set = GUILayout.TextField (@set, 20);
+			sculptureName = GUILayout.TextField (sculptureName, 20);
 
 			if (GUILayout.Button ("Save")) {
 				// An existing .gd file with this name is not overwritten; the field text is
 				// replaced with a message instead. An empty name skips this check and saves as
 				// ".gd".
-				if (@set != "error duplicate" && @set != string.Empty && File.Exists (SaveLoad.targetFolder + "save/" + @set + ".gd")) {
-					@set = "error, try something else";
+				if (sculptureName != "error duplicate" && sculptureName != string.Empty && File.Exists (SaveLoad.targetFolder + "save/" + sculptureName + ".gd")) {
+					sculptureName = "error, try something else";
 				} else {
 					Game.current = new Game ();
-					Game.current.knight.name = @set;
+					Game.current.knight.name = sculptureName;
 					SaveLoad.Save (Game.current.knight.name + ".gd");
 				
 					currentMenu = Menu.Toggle;
@@ -264,12 +264,12 @@ public class MainMenu : MonoBehaviour
 			GUI.Label (new Rect (Screen.width - 194, 50, 194, 80), "Press Escape for Menu", myStyle);
 			GUI.Label (new Rect (Screen.width - 194, 70, 194, 80), "F10 To Save", myStyle);
 			GUI.Label (new Rect (Screen.width - 194, 90, 194, 80), "Working on " + Game.current.knight.name, myStyle);
-			if (star == true) {
-				GUI.Label (new Rect (Screen.width - 194, 110, 194, 80), "Autosave on " + timeclaus, myStyle);
+			if (timedSaves == true) {
+				GUI.Label (new Rect (Screen.width - 194, 110, 194, 80), "Autosave on " + lastSaveTime, myStyle);
 
 			}
 
-			GUI.Label (new Rect (Screen.width - 194, 130, 194, 80), "Speed " + (float)Math.Round (SaveLoad.speed, 2), myStyle);
+			GUI.Label (new Rect (Screen.width - 194, 130, 194, 80), "Speed " + Math.Round (SaveLoad.speed, 2), myStyle);
 
 		} else if (currentMenu == Menu.Auto) {
 
@@ -311,9 +311,9 @@ public class MainMenu : MonoBehaviour
 					
 						}
 
-						GameObject[] cubes2 = GameObject.FindGameObjectsWithTag ("Import");
+						GameObject[] imports = GameObject.FindGameObjectsWithTag ("Import");
 						
-						foreach (GameObject cube in cubes2) {
+						foreach (GameObject cube in imports) {
 							
 							UnityEngine.Object.Destroy (cube);	
 							
@@ -346,19 +346,19 @@ public class MainMenu : MonoBehaviour
 			DirectoryInfo dinfo = new DirectoryInfo (SaveLoad.targetFolder + "export");
 
 			// Only .obj files in the export folder are listed.
-			FileInfo[] f1 = dinfo.GetFiles ("*.obj");
+			FileInfo[] files = dinfo.GetFiles ("*.obj");
 
 			//Sort by last write time descending
-			DateTime[] creationTimes = new DateTime[f1.Length];
-			for (int i = 0; i < f1.Length; i++)
-				creationTimes [i] = f1 [i].LastWriteTime;
+			DateTime[] writeTimes = new DateTime[files.Length];
+			for (int i = 0; i < files.Length; i++)
+				writeTimes [i] = files [i].LastWriteTime;
 
-			// Array.Sort with a key array reorders f1 by write time, oldest first; reversing then
+			// Array.Sort with a key array reorders files by write time, oldest first; reversing then
 			// puts the newest first.
-			Array.Sort (creationTimes, f1);
-			Array.Reverse (f1);
+			Array.Sort (writeTimes, files);
+			Array.Reverse (files);
 
-			foreach (FileInfo file in f1) {	
+			foreach (FileInfo file in files) {	
 				
 				GUILayout.Label (file.Name, GUI.skin.box, GUILayout.ExpandWidth (true));
 				
@@ -380,9 +380,9 @@ public class MainMenu : MonoBehaviour
 					
 						}
 
-						GameObject[] cubes2 = GameObject.FindGameObjectsWithTag ("Import");
+						GameObject[] imports = GameObject.FindGameObjectsWithTag ("Import");
 						
-						foreach (GameObject cube in cubes2) {
+						foreach (GameObject cube in imports) {
 							
 							UnityEngine.Object.Destroy (cube);	
 	
