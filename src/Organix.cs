@@ -28,7 +28,7 @@ public class Organix : MonoBehaviour {
 
 	
 	float lastClickTime ;
-	bool clicklaus = false;
+	bool doubleClick = false;
 
 	float x;
 	float y;
@@ -71,7 +71,7 @@ void Start() {
 
 	 // A scene always starts with at least one cube, and that cube becomes the selection.
 	 if( GameObject.FindGameObjectsWithTag("Cubes").Length < 1) {
-	  SaveLoad.highlighted = SaveLoad.cube(1.25047f,1.25047f,1.25047f,100.25047f,"Cubes"); SaveLoad.rubix(1.25047f,1.25047f,1.25047f); SaveLoad.rdirection(); SaveLoad.LookAtHive();}}   
+	  SaveLoad.highlighted = SaveLoad.cube(1.25047f,1.25047f,1.25047f,100.25047f,"Cubes"); SaveLoad.rubix(1.25047f,1.25047f,1.25047f); SaveLoad.SetDirections(); SaveLoad.LookAtHive();}}   
  
     /// <summary>
     /// Objects tagged "temp" get a collider and a Rigidbody with position and rotation frozen, so
@@ -99,32 +99,32 @@ void Start() {
 	void Update() {
 	
 	
-	// A double click sets clicklaus further down, so the stacked cube appears on the following
+	// A double click sets doubleClick further down, so the stacked cube appears on the following
 	// frame.
-	if ((Input.GetKeyDown("space") || clicklaus) && SaveLoad.highlighted) {
-       clicklaus = false;
+	if ((Input.GetKeyDown("space") || doubleClick) && SaveLoad.highlighted) {
+       doubleClick = false;
          // Read the edge length before the selection is replaced. Only the x scale is used, so
          // cubes are assumed to be uniform.
-         float bcx =SaveLoad.highlighted.transform.localScale.x;
+         float edge =SaveLoad.highlighted.transform.localScale.x;
         // Assigning a material replaces the colour, so the stored colour is reapplied right after
         // it.
         SaveLoad.highlighted.GetComponent<Renderer>().material = SaveLoad.newMat;
   SaveLoad.highlighted.GetComponent<Renderer>().material.color = SaveLoad.thecolor;
-  // The new cube sits one edge away along the clicked face. Example: at z = 2 with bcx = 1.25, a
+  // The new cube sits one edge away along the clicked face. Example: at z = 2 with edge = 1.25, a
   // front-face click gives a cube at z = 0.75. If incomingVec matches none of the six faces, no
   // cube is made and the selection only has its material reset.
   if(SaveLoad.incomingVec == new Vector3 (0,-1,-1)){
-        SaveLoad.highlighted  = SaveLoad.cube(SaveLoad.highlighted.transform.position.x,SaveLoad.highlighted.transform.position.y,SaveLoad.highlighted.transform.position.z -   bcx, bcx, "Cubes");}
+        SaveLoad.highlighted  = SaveLoad.cube(SaveLoad.highlighted.transform.position.x,SaveLoad.highlighted.transform.position.y,SaveLoad.highlighted.transform.position.z -   edge, edge, "Cubes");}
         if(SaveLoad.incomingVec == new Vector3 (0,-1,1)){
-       SaveLoad.highlighted  = SaveLoad.cube(SaveLoad.highlighted.transform.position.x,SaveLoad.highlighted.transform.position.y,SaveLoad.highlighted.transform.position.z + bcx, bcx, "Cubes"); }
+       SaveLoad.highlighted  = SaveLoad.cube(SaveLoad.highlighted.transform.position.x,SaveLoad.highlighted.transform.position.y,SaveLoad.highlighted.transform.position.z + edge, edge, "Cubes"); }
        if(SaveLoad.incomingVec == new Vector3 (0,0,0)){
-        SaveLoad.highlighted  = SaveLoad.cube(SaveLoad.highlighted.transform.position.x,SaveLoad.highlighted.transform.position.y + bcx,SaveLoad.highlighted.transform.position.z, bcx, "Cubes");}
+        SaveLoad.highlighted  = SaveLoad.cube(SaveLoad.highlighted.transform.position.x,SaveLoad.highlighted.transform.position.y + edge,SaveLoad.highlighted.transform.position.z, edge, "Cubes");}
         if(SaveLoad.incomingVec == new Vector3 (0,-2,0)){
-       SaveLoad.highlighted  = SaveLoad.cube(SaveLoad.highlighted.transform.position.x,SaveLoad.highlighted.transform.position.y - bcx,SaveLoad.highlighted.transform.position.z, bcx, "Cubes"); }
+       SaveLoad.highlighted  = SaveLoad.cube(SaveLoad.highlighted.transform.position.x,SaveLoad.highlighted.transform.position.y - edge,SaveLoad.highlighted.transform.position.z, edge, "Cubes"); }
 if(SaveLoad.incomingVec == new Vector3 (-1,-1,0)){
-       SaveLoad.highlighted  = SaveLoad.cube(SaveLoad.highlighted.transform.position.x - bcx ,SaveLoad.highlighted.transform.position.y,SaveLoad.highlighted.transform.position.z, bcx, "Cubes"); }
+       SaveLoad.highlighted  = SaveLoad.cube(SaveLoad.highlighted.transform.position.x - edge ,SaveLoad.highlighted.transform.position.y,SaveLoad.highlighted.transform.position.z, edge, "Cubes"); }
        if(SaveLoad.incomingVec == new Vector3 (1,-1,0)){
-        SaveLoad.highlighted  = SaveLoad.cube(SaveLoad.highlighted.transform.position.x + bcx,SaveLoad.highlighted.transform.position.y,SaveLoad.highlighted.transform.position.z, bcx, "Cubes"); }
+        SaveLoad.highlighted  = SaveLoad.cube(SaveLoad.highlighted.transform.position.x + edge,SaveLoad.highlighted.transform.position.y,SaveLoad.highlighted.transform.position.z, edge, "Cubes"); }
       SaveLoad.highlighted.GetComponent<Renderer>().material = SaveLoad.hover;
    SaveLoad.highlighted.GetComponent<Renderer>().material.color = SaveLoad.thecolor;
       
@@ -134,26 +134,26 @@ if (Input.GetKeyUp("r")) {
 }
 
 if (Input.GetKeyUp("a") && SaveLoad.highlighted) {
-	 SaveLoad.computer(SaveLoad.vectorleft);
+	 SaveLoad.MoveSelection(SaveLoad.vectorleft);
 }
 if (Input.GetKeyUp("d") && SaveLoad.highlighted) {
-	 SaveLoad.computer(SaveLoad.vectorright);
+	 SaveLoad.MoveSelection(SaveLoad.vectorright);
 }
 if (Input.GetKeyUp("s") && SaveLoad.highlighted) {
-	 SaveLoad.computer(SaveLoad.vectordown);
+	 SaveLoad.MoveSelection(SaveLoad.vectordown);
 }
 if (Input.GetKeyUp("w") && SaveLoad.highlighted) {
-	 SaveLoad.computer(SaveLoad.vectorup);
+	 SaveLoad.MoveSelection(SaveLoad.vectorup);
 }
 
 if( Input.GetMouseButtonDown(0)  && !SaveLoad.camerapause) {
   
      // Two clicks less than catchTime apart (0.25 s by default) count as a double click.
      if (Time.time - lastClickTime < catchTime)  {
-            clicklaus = true;
+            doubleClick = true;
         }
         else  {
-            clicklaus = false;
+            doubleClick = false;
         }
         lastClickTime= Time.time;
 
@@ -166,7 +166,7 @@ if( Input.GetMouseButtonDown(0)  && !SaveLoad.camerapause) {
             	// (0,-2,0), front (0,0,-1) → (0,-1,-1), left (-1,0,0) → (-1,-1,0). Unity's Vector3
             	// == compares approximately, so normals with float noise still match.
             	SaveLoad.incomingVec = hit.normal - Vector3.up;
-            	 SaveLoad.rdirection();
+            	 SaveLoad.SetDirections();
   if(SaveLoad.highlighted){
 	   // Keep the old selection's colour before swapping its material back, because the swap
 	   // resets the colour.
@@ -191,7 +191,7 @@ SaveLoad.highlighted = hit.collider.gameObject;
 
     // Requiring more than one cube means the last cube can never be deleted.
     if (Input.GetMouseButtonDown(1) && GameObject.FindGameObjectsWithTag("Cubes").Length > 1 && SaveLoad.highlighted) {
-    	 SaveLoad.rdirection();
+    	 SaveLoad.SetDirections();
 // The ray starts inside the selected cube, so it does not hit that cube. Whatever cube it reaches
 // behind becomes the new selection. Destroy takes effect at the end of the frame.
 if (Physics.Raycast(SaveLoad.highlighted.transform.position, SaveLoad.backward ,out hit)){

@@ -21,11 +21,11 @@ public static class SaveLoad {
    public static float csize;
    public static Material setMat;
    public static GameObject highlighted;
-   public static GameObject colorpicker;
+   public static GameObject lastCube;
    public static string version = "1.2";
    public static string targetFolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments) + "/straightcubes/";
    public static List<Game> savedGames = new List<Game>();
-   public static List<Game> G = new List<Game>();
+   public static List<Game> fileGames = new List<Game>();
    public static List<string> rubies = new List<string>();
    public static List<FileInfo> exports = new List<FileInfo>();
    public static float speed = 1f;
@@ -46,7 +46,7 @@ public static class SaveLoad {
 
    public static void Save(string addname = "")
    {
-      G = new List<Game>();
+      fileGames = new List<Game>();
       int id = 0;
       Game.current.x = new List<string>();
       Game.current.y = new List<string>();
@@ -71,18 +71,18 @@ public static class SaveLoad {
       Game.current.cx = GameObject.Find("Main Camera").transform.position.x.ToString();
       Game.current.cy = GameObject.Find("Main Camera").transform.position.y.ToString();
       Game.current.cz = GameObject.Find("Main Camera").transform.position.z.ToString();
-      for (int i = 0; i < G.Count; i++)
+      for (int i = 0; i < fileGames.Count; i++)
       {
-         Game G_ = G[i];
-         if (G_.knight.name == Game.current.knight.name)
+         Game game = fileGames[i];
+         if (game.knight.name == Game.current.knight.name)
          {
-            savedGames.RemoveAt(savedGames.IndexOf(G_));
+            savedGames.RemoveAt(savedGames.IndexOf(game));
          }
       }
-      G.Insert(0, Game.current);
+      fileGames.Insert(0, Game.current);
       BinaryFormatter bnf = new BinaryFormatter();
       FileStream file = File.Create(targetFolder + "save/" + addname);
-      bnf.Serialize(file, G);
+      bnf.Serialize(file, fileGames);
       file.Close();
    }
 
@@ -90,12 +90,12 @@ public static class SaveLoad {
     {
         DirectoryInfo dir = new DirectoryInfo(SaveLoad.targetFolder + "save"); 
         FileInfo[] info = dir.GetFiles("*.gd"); 
-        DateTime[] dte = new DateTime[info.Length]; 
+        DateTime[] writeTimes = new DateTime[info.Length]; 
         for (int i=0; i<info.Length; i++)
         {
-            dte[i] = info[i].LastWriteTime;
+            writeTimes[i] = info[i].LastWriteTime;
         }
-        Array.Sort(dte, info);
+        Array.Sort(writeTimes, info);
         Array.Reverse(info);
         savedGames = new List<Game>();
         foreach (FileInfo f in info)
@@ -103,15 +103,14 @@ public static class SaveLoad {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new SaveBinder();
             using FileStream file = File.Open(f.FullName, FileMode.Open);
-            G = (List<Game>)bf.Deserialize(file);
-            savedGames.AddRange(G);
+            fileGames = (List<Game>)bf.Deserialize(file);
+            savedGames.AddRange(fileGames);
             file.Close();
        }
    }
 
    public static void AfterLoad()
    {
-            int id = 0;
             //create the object and put it in the right place
             for (int i = 0; i < Game.current.cubes.Count; i++)
             {
@@ -132,9 +131,7 @@ public static class SaveLoad {
                   cube.tag = "Cubes";
                   cube.GetComponent<Renderer> ().material = newMat;
                   cube.GetComponent<Renderer> ().material.color = new Color(red, green, blue);
-                  colorpicker = GameObject.Find(cube.name);
-                              
-                  id++;
+                  lastCube = cube;
                }
             } 
             LookAtHive();
@@ -142,32 +139,31 @@ public static class SaveLoad {
 
    public static void LookAtHive()
    {
-      Transform hives = GameObject.Find("TheHive").transform;
+      Transform hive = GameObject.Find("TheHive").transform;
       foreach (GameObject r in GameObject.FindGameObjectsWithTag("Cubes"))
       {
-         r.transform.SetParent(hives);
+         r.transform.SetParent(hive);
       }
-      var bound = new Bounds();
-      var rs = GameObject.Find("TheHive").GetComponentsInChildren<MeshRenderer>();
+      var bounds = new Bounds();
+      var renderers = GameObject.Find("TheHive").GetComponentsInChildren<MeshRenderer>();
 
-      for (int i = 0; i < rs.Length; i++)
+      for (int i = 0; i < renderers.Length; i++)
         {
-            Renderer r = rs[i];
+            Renderer r = renderers[i];
             if (i == 0)
-                bound = r.bounds;
+                bounds = r.bounds;
             else
-                bound.Encapsulate(r.bounds);
+                bounds.Encapsulate(r.bounds);
         }
 
-      Bounds bounds = bound;
       float largest = bounds.size.x;
       foreach (GameObject r in GameObject.FindGameObjectsWithTag("Cubes"))
       {
          r.transform.parent = null;
       }
       GameObject.Find("TheHive").transform.localScale = new Vector3(bounds.size.x, bounds.size.y, bounds.size.z);
-      GameObject.Find("Main Camera").transform.position = new Vector3(hives.position.x, hives.position.y - largest, hives.position.z + (largest * 2));
-      GameObject.Find("Main Camera").transform.LookAt(hives);
+      GameObject.Find("Main Camera").transform.position = new Vector3(hive.position.x, hive.position.y - largest, hive.position.z + (largest * 2));
+      GameObject.Find("Main Camera").transform.LookAt(hive);
    }
 
    public static void ImportLoad(){
@@ -183,19 +179,15 @@ public static class SaveLoad {
 		objectWithImportedMesh.transform.localScale = new Vector3(500, 500, 500);
       objectWithImportedMesh.transform.position = new Vector3(295.9f, 500.1f, 449.8f);
       objectWithImportedMesh.tag = "Import";
-      Bounds size = objectWithImportedMesh.GetComponent<MeshFilter>().mesh.bounds;
-      float[] sizes = { size.size.x, size.size.y, size.size.z };
+      Bounds bounds = objectWithImportedMesh.GetComponent<MeshFilter>().mesh.bounds;
+      float[] sizes = { bounds.size.x, bounds.size.y, bounds.size.z };
       float largest = Mathf.Max(sizes);
       //create the cube itself
       highlighted = cube(295.9f, 500.1f, 449.8f, largest * 1000, "Cubes");
       if (highlighted)
       {
          thecolor = highlighted.GetComponent<Renderer>().material.color;
-         float hx = highlighted.transform.position.x;
-         float hy = highlighted.transform.position.y;
-         float hz = highlighted.transform.position.z;
-         float size_ = highlighted.transform.localScale.x / 3;
-         rubix(hx, hy, hz);
+         rubix(highlighted.transform.position.x, highlighted.transform.position.y, highlighted.transform.position.z);
       }
       SplitMesh();
    }
@@ -262,7 +254,7 @@ public static class SaveLoad {
          }
       }      
    }
-   public static bool computer(Vector3 direction){ 
+   public static bool MoveSelection(Vector3 direction){ 
 		RaycastHit hit;
       bool found = false; 
       Vector3 targets= highlighted.transform.TransformDirection(direction);
@@ -307,7 +299,7 @@ public static class SaveLoad {
    return found;
 	}
  
-   public static void rdirection(){
+   public static void SetDirections(){
       if (SaveLoad.incomingVec == new Vector3(0f, -1f, -1f))
         {
             SaveLoad.vectorleft = Vector3.left;
@@ -401,7 +393,7 @@ public static class SaveLoad {
       cube(x + x_y_z, y - x_y_z, z - x_y_z, x_y_z, "Cubes");
       GetDestroy(highlighted);
          highlighted = cube(x + x_y_z, y - x_y_z, z + x_y_z, x_y_z, "Cubes");
-         computer(vectorup);
+         MoveSelection(vectorup);
          return x_y_z;
    }
    public static GameObject cube(float x, float y, float z, float size = 1.6180339f, string tags = "Cubes"){
@@ -410,7 +402,7 @@ public static class SaveLoad {
       cube.transform.position = new Vector3(x, y, z);
       csize = size;
       cube.name = ("Cubes" + cube.GetInstanceID());
-      colorpicker = cube;
+      lastCube = cube;
       cube.tag = tags;
       cube.GetComponent<Renderer> ().material = newMat;
       cube.GetComponent<Renderer> ().material.color = thecolor;
@@ -428,10 +420,10 @@ public static class SaveLoad {
    }
 
    public static Color StrtoColor(string color){
-      byte tr = byte.Parse(color.Substring(0,2), NumberStyles.HexNumber);
-      byte tr2 = byte.Parse(color.Substring(2,2), NumberStyles.HexNumber);
-      byte tr3 = byte.Parse(color.Substring(4,2), NumberStyles.HexNumber);
-      return new Color32(tr, tr2, tr3, 255);
+      byte red = byte.Parse(color.Substring(0,2), NumberStyles.HexNumber);
+      byte green = byte.Parse(color.Substring(2,2), NumberStyles.HexNumber);
+      byte blue = byte.Parse(color.Substring(4,2), NumberStyles.HexNumber);
+      return new Color32(red, green, blue, 255);
    }
 }
 
