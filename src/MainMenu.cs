@@ -104,10 +104,10 @@ public class MainMenu : MonoBehaviour
 			}
 		}
 			
-		// A t of 1 shows the export success notice; any other positive value shows the
+		// A notice of 1 shows the export success notice; any other positive value shows the
 		// limited-edition notice. Ok sets it back to 0 to hide both.
-		if (GameObject.Find ("Main Camera").GetComponent<saveMesh> ().t > 0) {
-			if (GameObject.Find ("Main Camera").GetComponent<saveMesh> ().t == 1) {
+		if (GameObject.Find ("Main Camera").GetComponent<saveMesh> ().notice > 0) {
+			if (GameObject.Find ("Main Camera").GetComponent<saveMesh> ().notice == 1) {
 				GUILayout.Box ("Exported to straightcubes in Documents");
 				GUILayout.Space (10);
 			} else {
@@ -123,7 +123,7 @@ public class MainMenu : MonoBehaviour
 
 			if (GUILayout.Button ("Ok")) {
 				currentMenu = Menu.Toggle;
-				GameObject.Find ("Main Camera").GetComponent<saveMesh> ().t = 0;
+				GameObject.Find ("Main Camera").GetComponent<saveMesh> ().notice = 0;
 			}
 		}
 
@@ -171,8 +171,8 @@ public class MainMenu : MonoBehaviour
 			}
 
 			if (GUILayout.Button ("Export To Obj")) {
-				// Setting xd to 1 asks the saveMesh component on the camera to export.
-				GameObject.Find ("Main Camera").GetComponent<saveMesh> ().xd = 1;
+				// Setting export to 1 asks the saveMesh component on the camera to export.
+				GameObject.Find ("Main Camera").GetComponent<saveMesh> ().export = 1;
 				currentMenu = Menu.Toggle;
 			}
 

@@ -6,10 +6,10 @@ using System.Text;
 public class saveMesh : MonoBehaviour
 {
 	// Set to 1 to ask for an export: MainMenu's "Export To Obj" does, and so does X.
-	public int xd = 0;
+	public int export = 0;
 	// 1 shows the export success notice, 2 the limited-version notice; MainMenu's Ok sets it back
 	// to 0.
-	public int t = 0;
+	public int notice = 0;
 
 	// Each cube face as four of its corners, counter-clockwise seen from outside; a corner's bits
 	// pick its high x, y and z.
@@ -18,15 +18,15 @@ public class saveMesh : MonoBehaviour
 	void Update ()
 	{
 		if (Input.GetKeyUp ("x")) {
-			xd = 1;
+			export = 1;
 		}
 
-		if (xd == 1) {
-			xd = 0;
+		if (export == 1) {
+			export = 0;
 			GameObject[] cubes = GameObject.FindGameObjectsWithTag ("Cubes");
 			// The limited version exports at most 100 cubes.
 			if (cubes.Length > 100) {
-				t = 2;
+				notice = 2;
 				return;
 			}
 
@@ -46,7 +46,7 @@ public class saveMesh : MonoBehaviour
 				}
 			}
 			File.WriteAllText (SaveLoad.targetFolder + "export/" + Game.current.knight.name + ".obj", obj.ToString ());
-			t = 1;
+			notice = 1;
 		}
 	}
 }
